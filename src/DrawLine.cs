@@ -80,7 +80,7 @@ public class DrawLine : MonoBehaviour {
         for (int level = Constants.MAX_LEVEL_PER_WORLD - 1; level > 0; level--)
         {
             float score = PlayerPrefs.GetFloat(string.Format("World{0:D2}-Level{1:D2}-score", galaxy, level));
-            if (score > 0.0F && score <= Constants.LEVELS_TIME[galaxy - 1, level, 2])
+            if (score > 0.0F && score <= Constants.LEVELS_TIME[galaxy - 1, level - 1, 2])
             {
 
                 retStar = level;

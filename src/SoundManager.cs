@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class SoundManager : MonoBehaviour
 {
-  public const int SFX_THRUST = 0;
-  public const int SFX_REVERSE = 1;
-  public const int SFX_IDLE = 2;
+  public const int SHIP_SFX_THRUST = 0;
+  public const int SHIP_SFX_BRAKE = 1;
+  public const int SHIP_SFX_IDLE = 2;
   public const int SFX_COLLECT_ITEM1 = 3;
   public const int SFX_COLLECT_ITEM2 = 4;
   public const int SFX_FIREWORKS = 5;

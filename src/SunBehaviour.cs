@@ -40,6 +40,7 @@ public class SunBehaviour : MonoBehaviour {
 					counter = 0;
 					
 					Instantiate(explosion, transform.position, Quaternion.identity);
+					gameController.ProcessSunExplosion();
 				}
 				break;
 			case STATE_2:
