@@ -420,7 +420,7 @@ public class GameController : MonoBehaviour {
 			LoadLevel();
 		}
 		MenuIngamePopup.showTryAgainScreen = false;
-		MenuIngamePopup.showPauseMenu = false;
+		setPauseGame(false);
 		MenuIngamePopup.showVictoryScreen = false;
 	}
 	

@@ -226,9 +226,11 @@ public class JobTests : Game
 	[Fact]
 	public void Escape_goes_to_the_back_scene_or_quits_and_ends_the_session()
 	{
-		Load("Credits");
+		Load("LevelMap01");
 		Do("press Escape\nwait 1");
 		Assert.Equal("MenuScene", Scene);
+		// The game controller, alive since the map, takes Escape as pause too: the menu must not stay paused.
+		Assert.Equal(1, Time.timeScale);
 		Do("press Escape");
 		Assert.True(Engine.quit);
 		Assert.Contains("onEndSession", log.ToString());
