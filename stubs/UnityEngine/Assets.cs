@@ -73,14 +73,13 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1;
 		public bool loop, playOnAwake = true, isPlaying, paused;
-		public int oneShots;
 		public void Play() { isPlaying = true; paused = false; }
 		public void Stop() { isPlaying = paused = false; }
 		public void Pause() { paused = isPlaying; isPlaying = false; }
-		public void PlayOneShot(AudioClip clip) { oneShots++; }
+		public void PlayOneShot(AudioClip clip) { }
 	}
 
-	public enum iPhoneMovieControlMode { Full, Minimal, CancelOnTouch, Hidden }
+	public enum iPhoneMovieControlMode { CancelOnTouch, Hidden }
 
 	public static class iPhoneUtils
 	{

@@ -15,8 +15,6 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
-		public Vector3 point;
-		public float distance;
 	}
 
 	/// <summary>A box of size, centred on its transform; every collider is a trigger.</summary>
@@ -43,8 +41,6 @@ namespace UnityEngine
 				far = Math.Min(far, Math.Max(t1, t2));
 				if (near > far) return false;
 			}
-			hit.distance = near;
-			hit.point = ray.origin + ray.direction * near;
 			return true;
 		}
 
@@ -86,7 +82,7 @@ namespace UnityEngine
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
-					if ((all[i].rigidbody || all[j].rigidbody) && all[i].Overlaps(all[j])) now.Add((all[i], all[j]));
+					if (all[i].Overlaps(all[j])) now.Add((all[i], all[j]));
 			foreach (var pair in now) if (!touching.Contains(pair)) Tell(pair, "OnTriggerEnter");
 			foreach (var pair in touching) if (!now.Contains(pair) && pair.Item1 && pair.Item2 && pair.Item1.enabled && pair.Item2.enabled) Tell(pair, "OnTriggerExit");
 			touching = now;
