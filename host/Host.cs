@@ -101,6 +101,8 @@ public static class Host
 				s += " line " + ScreenPoint(g.transform.position + line.points[0]) + "-" + ScreenPoint(g.transform.position + line.points[1]);
 			o.WriteLine(s);
 		}
+		foreach (AudioSource a in Engine.All<AudioSource>())
+			if (a.isPlaying) o.WriteLine("sound " + a.clip.name + " playing, volume " + a.volume.ToString("0.##", CultureInfo.InvariantCulture));
 	}
 
 	static string ScreenPoint(Vector3 world)

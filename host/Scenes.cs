@@ -277,7 +277,7 @@ public static class Scenes
 		MenuCamera();
 		for (int level = 1; level <= 3; level++)
 		{
-			MenuNextBehaviour play = Next<MenuNextBehaviour>("Extra " + level, 512, 150 + 200 * level, string.Format("Extra-Level{0:D2}", level));
+			MenuNextBehaviour play = Next<MenuNextBehaviour>("Extra " + level, 512, 180 + 170 * level, string.Format("Extra-Level{0:D2}", level));
 			play.showLoading = true;
 			ExtraChallengesInfo info = play.gameObject.AddComponent<ExtraChallengesInfo>();
 			info.phaseLevel = level;
