@@ -62,7 +62,6 @@ public static class Scenes
 		o.transform.parent = parent.transform;
 		o.transform.localPosition = new Vector3(dx, dy, 0);
 		TextMesh mesh = o.AddComponent<TextMesh>();
-		o.AddComponent<Renderer>();
 		mesh.text = text;
 		return mesh;
 	}
@@ -220,10 +219,11 @@ public static class Scenes
 		GameObject popup = Make("ConfirmationPopup", 0, 0, -1, "ConfirmationPopup");
 		popup.AddComponent<ConfirmationPopup>();
 		Text(popup, "Question", "Clear all progress?", 0, 100);
-		Next<MenuNextBehaviour>("Yes", 400, 384, null).confirmationButton = true;
+		MenuNextBehaviour yes = Next<MenuNextBehaviour>("Yes", 400, 384, null);
+		yes.confirmationButton = true;
+		yes.transform.parent = popup.transform;
 		MenuBackBehaviour no = Button("No", 624, 384).AddComponent<MenuBackBehaviour>();
 		no.confirmationButton = true;
-		GameObject.Find("Yes").transform.parent = popup.transform;
 		no.transform.parent = popup.transform;
 		Button("Back", 150, 680).AddComponent<MenuBackBehaviour>().previousScene = "MenuScene";
 	}
