@@ -224,8 +224,11 @@ public static class Scenes
 		yes.transform.parent = popup.transform;
 		MenuBackBehaviour no = Button("No", 624, 384).AddComponent<MenuBackBehaviour>();
 		no.confirmationButton = true;
+		no.selectedTexture = Texture("button-selected");
 		no.transform.parent = popup.transform;
-		Button("Back", 150, 680).AddComponent<MenuBackBehaviour>().previousScene = "MenuScene";
+		MenuBackBehaviour back = Button("Back", 150, 680).AddComponent<MenuBackBehaviour>();
+		back.previousScene = "MenuScene";
+		back.selectedTexture = Texture("button-selected");
 	}
 
 	static void BackOnly()
@@ -241,6 +244,7 @@ public static class Scenes
 		help.AddComponent<SwipeControlXY>();
 		MenuHelp menu = help.AddComponent<MenuHelp>();
 		menu.helpTexts = Resource("help.txt");
+		menu.helpTextRect = new Rect(-200, -120, 400, 30);
 		menu.backgroundHelp = Texture("help-background");
 		menu.helpTextStyle = Style(20);
 		menu.buttonFlippedStyle = Style(20);

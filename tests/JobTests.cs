@@ -215,10 +215,12 @@ public class JobTests : Game
 	{
 		string[] lines = Resource("help.txt");
 		Load("Help");
-		Assert.NotNull(Label(lines[0]));
+		float firstLineY = Label(lines[0]).rect.y;
 		Do("touch 512 500 2\ntouch 512 200 2\nwait 10");
 		Assert.Null(Label(lines[0]));
-		Assert.Equal(GUI.drawn.Find(d => d.kind == "Label" && d.text != "Help").text, lines[1]);
+		GUI.Drawn first = GUI.drawn.Find(d => d.kind == "Label" && d.text != "Help");
+		Assert.Equal(lines[1], first.text);
+		Assert.Equal(firstLineY, first.rect.y);
 		Do("click 100 700");
 		Assert.Equal("MenuScene", Scene);
 	}
