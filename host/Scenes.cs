@@ -78,6 +78,15 @@ public static class Scenes
 		camera.AddComponent<Camera>().orthographicSize = Screen.height / 2;
 	}
 
+	// The level map and the levels: a camera looking down on the x-z plane.
+	static GameObject TopCamera(float size)
+	{
+		GameObject camera = Make("Main Camera", 0, 10, 0, "MainCamera");
+		camera.transform.rotation = Quaternion.Euler(90, 0, 0);
+		camera.AddComponent<Camera>().orthographicSize = size;
+		return camera;
+	}
+
 	static GameObject Button(string name, float screenX, float screenY, float width = 200, float height = 80)
 	{
 		GameObject o = Make(name, screenX - Screen.width / 2, Screen.height / 2 - screenY, 0);
@@ -153,9 +162,7 @@ public static class Scenes
 
 	static void LevelMap(int galaxy)
 	{
-		GameObject camera = Make("Main Camera", 0, 10, 0, "MainCamera");
-		camera.transform.rotation = Quaternion.Euler(90, 0, 0);
-		camera.AddComponent<Camera>().orthographicSize = 4;
+		TopCamera(4);
 		for (int i = 0; i < 10; i++)
 		{
 			Vector3 p = Constants.LEVEL_MAP_STARS_POSITION[i];
@@ -294,10 +301,7 @@ public static class Scenes
 	// the ship at the bottom with three stars straight ahead, the planet right, the sun left, the tick on a jump spot below the planet.
 	static void Level()
 	{
-		GameObject camera = Make("Main Camera", 0, 10, 0, "MainCamera");
-		camera.transform.rotation = Quaternion.Euler(90, 0, 0);
-		camera.AddComponent<Camera>().orthographicSize = 10;
-		camera.AddComponent<SepiaToneEffect>();
+		TopCamera(10).AddComponent<SepiaToneEffect>();
 
 		GameObject player = Make("Player", 0, 0, -8, "Player");
 		player.AddComponent<Rigidbody>();
