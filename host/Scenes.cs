@@ -251,7 +251,6 @@ public static class Scenes
 		help.AddComponent<SwipeControlXY>();
 		MenuHelp menu = help.AddComponent<MenuHelp>();
 		menu.helpTexts = Resource("help.txt");
-		menu.helpTextRect = new Rect(-200, -120, 400, 30);
 		menu.backgroundHelp = Texture("help-background");
 		menu.helpTextStyle = Style(20);
 		menu.buttonFlippedStyle = Style(20);

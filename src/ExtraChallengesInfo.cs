@@ -8,7 +8,7 @@ public class ExtraChallengesInfo : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		float timeRecord = Util.getLevelScore(string.Format("Extra-Level{0:D2}", phaseLevel));
-		playerRecord.text = string.Format("{0:D2}:{1:D2}", (int)timeRecord, (int)((timeRecord * 1000) % 1000));
+		playerRecord.text = string.Format("{0:D2}:{1:D2}", (int)timeRecord, (int)((timeRecord * 100) % 100));
 	}
 	
 	// Update is called once per frame

@@ -296,7 +296,7 @@ public class GameController : MonoBehaviour {
 	}
 	
 	public void EndLevelTime() {			
-		if(	currentWorld>0 && currentWorld<=Constants.MAX_WORLD &&
+		if(	_isIngame && currentWorld>0 && currentWorld<=Constants.MAX_WORLD &&
 			currentLevel>0 && currentLevel<=Constants.MAX_LEVEL_PER_WORLD) {
 			if(GetLevelTime() > Constants.LEVELS_TIME[currentWorld-1, currentLevel-1, 2]+Constants.END_LEVEL_TIME && 
 				GetLevelTime() <= Constants.LEVELS_TIME[currentWorld-1, currentLevel-1, 2]+Constants.END_LEVEL_TIME+Constants.END_LEVEL_TIME_ACCELERATION_SONG) {

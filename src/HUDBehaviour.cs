@@ -34,7 +34,7 @@ public class HUDBehaviour : MonoBehaviour {
 		GUI.Label(starCountRect, contentText, style);
 		float timeNow = mGameController.GetLevelTime();
 		contentText = string.Format("{0:D2}:{1:D2}:{2:D2}", 
-			                        (int)(timeNow/60), (int)(timeNow%60), (int)((timeNow*1000)%1000));
+			                        (int)(timeNow/60), (int)(timeNow%60), (int)((timeNow*100)%100));
 		GUI.Label(timeRect, contentText, style);
 		
 		style.normal.textColor = backupColor;

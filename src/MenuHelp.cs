@@ -89,7 +89,7 @@ public class MenuHelp : MonoBehaviour {
             helpTextStyle.normal.textColor = Color.white;
             
             for (int i = 0; i < helpStr.Length; i++) {
-                float lineYPos = helpTextRect.y + helpFontHeight*i - swipeCtrl.smoothValue.y*helpTextRect.height;
+                float lineYPos = helpTextRect.y + helpFontHeight*i - swipeCtrl.smoothValue.y*helpFontHeight;
                 if (lineYPos >= helpTextRect.y && lineYPos <= helpTextRect.y + helpTextRect.height) {
                     GUI.Label(new Rect(helpTextRect.x, lineYPos, helpTextRect.width, helpFontHeight), helpStr[i], helpTextStyle);
                 }            
@@ -107,7 +107,7 @@ public class MenuHelp : MonoBehaviour {
                 normalColor = helpTextStyle.normal.textColor;
                 helpTextStyle.normal.textColor = Color.white;
                 for (int i = initialLine; i < initialLine+maxLinesDisplayed-2 && i < helpStr.Length; i++) {
-                  GUI.Label(new Rect(helpTextRect.x, helpTextRect.y+helpFontHeight*i - swipeCtrl.smoothValue.y*helpTextRect.height, helpTextRect.width, helpFontHeight), helpStr[i], helpTextStyle);
+                  GUI.Label(new Rect(helpTextRect.x, helpTextRect.y+helpFontHeight*i - swipeCtrl.smoothValue.y*helpFontHeight, helpTextRect.width, helpFontHeight), helpStr[i], helpTextStyle);
                 }
                 helpTextStyle.normal.textColor = normalColor;
             }

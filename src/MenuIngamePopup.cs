@@ -82,7 +82,7 @@ public class MenuIngamePopup : MonoBehaviour
 		Color oldTextColor = textStyle.normal.textColor;
 		textStyle.normal.textColor = Color.red;
 		float recordTime = Util.getGoldTime(gameController.getCurrentWorld(), gameController.getCurrentLevel());
-		GUI.Label(tryAgainRecordTextRect, "Record = " + (int)recordTime + ":" + ((int)((recordTime*1000.0f) % 1000)).ToString("D2"), textStyle);
+		GUI.Label(tryAgainRecordTextRect, "Record = " + (int)recordTime + ":" + ((int)((recordTime*100.0f) % 100)).ToString("D2"), textStyle);
 		textStyle.normal.textColor = oldTextColor;
 		
 		GUI.Label(new Rect(initialButtonsX + 2 * buttonWidth/5, initialButtonsY + 4 * buttonHeight / 7, buttonWidth, buttonHeight), "Retry", textStyle);
@@ -121,13 +121,13 @@ public class MenuIngamePopup : MonoBehaviour
 		Color oldTextColor = textStyle.normal.textColor;
 		textStyle.normal.textColor = Color.red;
 		float recordedTime = PlayerPrefs.GetFloat(MenuController.GetInstance().GetSceneToLoad() + "-score");
-		GUI.Label(victoryRecordRect, "Record = " + (int)recordedTime + ":" + ((int)((recordedTime*1000.0f) % 1000)).ToString("D2"), textStyle);
+		GUI.Label(victoryRecordRect, "Record = " + (int)recordedTime + ":" + ((int)((recordedTime*100.0f) % 100)).ToString("D2"), textStyle);
 		textStyle.normal.textColor = oldTextColor;
 		
 		oldTextColor = textStyle.normal.textColor;
 		textStyle.normal.textColor = Color.white;
 		recordedTime = gameController.GetLevelTime();
-		GUI.Label(victoryYourRecordRect, "Your Time = " + (int)recordedTime + ":" + ((int)((recordedTime*1000.0f) % 1000)).ToString("D2"), textStyle);
+		GUI.Label(victoryYourRecordRect, "Your Time = " + (int)recordedTime + ":" + ((int)((recordedTime*100.0f) % 100)).ToString("D2"), textStyle);
 		textStyle.normal.textColor = oldTextColor;
 		
 		GUI.Label(new Rect(0, 115, Screen.width, 80), "Victory", textBigStyle);

@@ -11,12 +11,12 @@ public class RecordsInfo : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		float levelScore = Util.getLevelScore( "World" + galaxy.ToString("D2") + "-" + "Level" + phaseLevel.ToString("D2") );
-		playerRecord.text = ((int)levelScore).ToString("D2") + ":" + ( (int) (levelScore*1000.0f % 1000) ).ToString("D2");
+		playerRecord.text = ((int)levelScore).ToString("D2") + ":" + ( (int) (levelScore*100.0f % 100) ).ToString("D2");
 		float goldTime = Util.getGoldTime(galaxy, phaseLevel);
 		if(  levelScore != 0 && goldTime > levelScore)
 			record.text = playerRecord.text ;
 		else
-			record.text = ((int)goldTime).ToString("D2") + ":" + ( (int) (goldTime*1000.0f % 1000) ).ToString("D2");
+			record.text = ((int)goldTime).ToString("D2") + ":" + ( (int) (goldTime*100.0f % 100) ).ToString("D2");
 		
 		collider.enabled = Util.isLevelUnlock(galaxy, phaseLevel);
 	}

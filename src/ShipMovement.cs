@@ -90,7 +90,7 @@ public class ShipMovement : MonoBehaviour {
 						shipSpeed = SHIP_MINIMUM_SPEED;
 					}
 				}
-				if(rigidbody.velocity.x+rigidbody.velocity.z<SHIP_MINIMUM_SPEED) {
+				if(rigidbody.velocity.magnitude<SHIP_MINIMUM_SPEED) {
 					addSpeedForce();
 				}
 			}

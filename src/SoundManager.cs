@@ -195,10 +195,10 @@ public class SoundManager : MonoBehaviour
       return;
 
     foreach(AudioSource track in effects)
-				track.volume = enable ? 1 : 0;
+				track.volume = enable ? sfxGlobalVolume/VOLUME_SCALE : 0;
 
         foreach(AudioSource track in bgm)
-				track.volume = enable ? 1 : 0;
+				track.volume = enable ? bgmGlobalVolume/VOLUME_SCALE : 0;
   }
 	public int GetSfxGlobalVolume()
 	{

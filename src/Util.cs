@@ -29,7 +29,7 @@ public class Util {
 		if(galaxy==1 && level==1) {
 			return true;
 		}
-		int previousWorld = level==1 ? 1 : galaxy;
+		int previousWorld = level==1 ? galaxy-1 : galaxy;
 		int previousLevel = level==1 ? Constants.MAX_LEVEL_PER_WORLD : level-1;
 		float previousLevelScore = getLevelScore(string.Format("World{0:D2}-Level{1:D2}", previousWorld, previousLevel));
 		return previousLevelScore > 0 && previousLevelScore <= getBronzeTime(previousWorld, previousLevel);

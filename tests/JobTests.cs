@@ -98,6 +98,8 @@ public class JobTests : Game
 		Assert.True(Drawn("Victory"));
 		Assert.True(Drawn("gold"));
 		Assert.Equal("3/3", Label("3/").text);
+		Assert.Matches(@"^Your Time = \d+:\d\d$", Label("Your Time").text);
+		Assert.Matches(@"^\d\d:\d\d:\d\d$", Label("00:").text);
 		Assert.Equal(Controller.GetLevelTime(), PlayerPrefs.GetFloat("World01-Level01-score"));
 		Do("click 300 600\nwait 104");
 		Assert.Equal("World01-Level02", Scene);
@@ -177,10 +179,10 @@ public class JobTests : Game
 	[Fact]
 	public void Records_show_best_times_slide_change_galaxy_and_a_row_plays_and_comes_back()
 	{
-		PlayerPrefs.SetFloat("World01-Level01-score", 3.5f);
+		PlayerPrefs.SetFloat("World01-Level01-score", 3.0625f);
 		PlayerPrefs.SetFloat("World01-Level02-score", 30);
 		Load("Records-World01");
-		Assert.Equal("03:500", Text("Row 1 record"));
+		Assert.Equal("03:06", Text("Row 1 record"));
 		Assert.Equal("15:00", Text("Row 2 record"));
 		Assert.Equal("30:00", Text("Row 2 time"));
 		Assert.False(Find("Row 3").collider.enabled);
@@ -198,9 +200,9 @@ public class JobTests : Game
 	[Fact]
 	public void Extra_challenge_shows_its_best_time_and_wins_on_the_last_star_at_any_time_without_medal()
 	{
-		PlayerPrefs.SetFloat("Extra-Level01-score", 12.5f);
+		PlayerPrefs.SetFloat("Extra-Level01-score", 12.0625f);
 		Load("ExtraChallenges");
-		Assert.Equal("12:500", Text("Extra 1 time"));
+		Assert.Equal("12:06", Text("Extra 1 time"));
 		Do("click 512 350\nwait 104\nwait 150");
 		Assert.Equal("Extra-Level01", Scene);
 		Do("wait 1500\nhold UpArrow 150");
@@ -221,6 +223,9 @@ public class JobTests : Game
 		GUI.Drawn first = GUI.drawn.Find(d => d.kind == "Label" && d.text != "Help");
 		Assert.Equal(lines[1], first.text);
 		Assert.Equal(firstLineY, first.rect.y);
+		Find("Help").GetComponent<MenuHelp>().displayAll = true;
+		Do("wait 1");
+		Assert.Equal(firstLineY, Label(lines[1]).rect.y);
 		Do("click 100 700");
 		Assert.Equal("MenuScene", Scene);
 	}
@@ -248,11 +253,13 @@ public class JobTests : Game
 		Assert.False(Effect(SoundManager.SFX_FIREWORKS).isPlaying);
 		sound.PauseBGM();
 		Assert.True(Music(0).paused);
+		sound.SetSfxVolume(3);
 		MenuController.GetInstance().EnableSound(false);
 		Assert.Equal(0, Music(0).volume);
 		Assert.False(MenuController.GetInstance().IsSoundEnabled());
 		MenuController.GetInstance().EnableSound(true);
-		Assert.Equal(1, Effect(0).volume);
+		Assert.Equal(0.5f, Effect(0).volume);
+		Assert.Equal(1, Music(0).volume);
 	}
 
 	[Fact]

@@ -40,6 +40,8 @@ public class MedalAndUnlockRules : Game
 		Assert.True(Util.isLevelUnlock(2, 1));
 		Assert.True(Util.isGalaxyUnlock(2));
 		Assert.True(Util.isGalaxyUnlock(1));
+		// A later galaxy's first level waits for the galaxy just before it.
+		Assert.False(Util.isLevelUnlock(3, 1));
 	}
 
 	[Fact]
@@ -81,6 +83,21 @@ public class LevelRules : Game
 		Assert.True(Drawn("Try Again"));
 		Do("click 300 480\nwait 104");
 		Assert.Equal("MenuScene", Scene);
+		// The loss is handled once, and the menu is left without a Try Again pending.
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(log.ToString(), "game over"));
+		Assert.False(MenuIngamePopup.showTryAgainScreen);
+	}
+
+	[Fact]
+	public void Braking_slows_the_ship_whichever_way_it_heads()
+	{
+		PlayLevel("1", "1");
+		Rigidbody ship = Find("Player").rigidbody;
+		ship.transform.rotation = Quaternion.Euler(0, 270, 0);
+		Do("hold UpArrow 60");
+		float speed = ship.velocity.magnitude;
+		Do("hold DownArrow 25");
+		Assert.True(ship.velocity.magnitude < 0.8f * speed);
 	}
 
 	[Fact]
