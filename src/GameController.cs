@@ -185,7 +185,7 @@ public class GameController : MonoBehaviour {
 			}			
 		}
 		
-		if(tickBitingPlayer) {
+		if(tickBitingPlayer && !_winLevel) {
 			tickCounter-=Time.deltaTime;
 			if(tickCounter<0) {
 				Reset();

@@ -172,6 +172,18 @@ public class HazardRules : Game
 	}
 
 	[Fact]
+	public void A_bite_outlasting_a_won_level_leaves_its_victory_as_it_is()
+	{
+		Find("Player").transform.position = Find("Tick").transform.position + new Vector3(-2, 0, 0);
+		Do("wait 10\npress V");
+		float time = Controller.GetLevelTime();
+		Do("wait 7600");
+		Assert.True(Drawn("Victory"));
+		Assert.False(Controller.isCountDownActivy());
+		Assert.Equal(time, Controller.GetLevelTime());
+	}
+
+	[Fact]
 	public void The_npc_spaceship_takes_five_seconds_off_but_not_below_zero()
 	{
 		GameObject player = Find("Player"), npc = Find("NPC spaceship");
