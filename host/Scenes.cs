@@ -26,8 +26,8 @@ public static class Scenes
 		Add("Records-World02", () => Records(2));
 		Add("ExtraChallenges", ExtraChallenges);
 		while (Application.scenes.Count < 21) Add(null, null);
-		for (int world = 1; world <= 2; world++)
-			for (int level = 1; level <= 10; level++) Add(string.Format("World{0:D2}-Level{1:D2}", world, level), Level);
+		for (int world = 1; world <= Constants.MAX_WORLD; world++)
+			for (int level = 1; level <= Constants.MAX_LEVEL_PER_WORLD; level++) Add(string.Format("World{0:D2}-Level{1:D2}", world, level), Level);
 		for (int level = 1; level <= 3; level++) Add(string.Format("Extra-Level{0:D2}", level), Level);
 	}
 
@@ -163,7 +163,7 @@ public static class Scenes
 	static void LevelMap(int galaxy)
 	{
 		TopCamera(4);
-		for (int i = 0; i < 10; i++)
+		for (int i = 0; i < Constants.MAX_LEVEL_PER_WORLD; i++)
 		{
 			Vector3 p = Constants.LEVEL_MAP_STARS_POSITION[i];
 			GameObject star = Make("Level " + (i + 1), p.x, p.y, p.z);
@@ -260,7 +260,7 @@ public static class Scenes
 	static void Records(int galaxy)
 	{
 		MenuCamera();
-		for (int level = 1; level <= 10; level++)
+		for (int level = 1; level <= Constants.MAX_LEVEL_PER_WORLD; level++)
 		{
 			float x = level <= 5 ? -357.2458f : -1850.129f;
 			GameObject row = Make("Row " + level, x, 260 - 110 * ((level - 1) % 5), 0, "LevelDataRow");

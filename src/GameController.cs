@@ -112,7 +112,7 @@ public class GameController : MonoBehaviour {
 			return;
 		}
 		
-		if(currentLevel<0 || currentLevel>10 || currentWorld<0 || currentWorld>2) {
+		if(currentLevel<0 || currentLevel>Constants.MAX_LEVEL_PER_WORLD || currentWorld<0 || currentWorld>Constants.MAX_WORLD) {
 			setExtraChallenge(true);
 		}
 		

@@ -45,7 +45,7 @@ public class LevelSelector : MonoBehaviour {
 
             if (collider.Raycast(ray, out hit, 100)) {
 				if(isUnlock() || GameController.CHEAT_MODE){
-					SoundManager.GetInstance().PlaySfxOneShot(6);
+					SoundManager.GetInstance().PlaySfxOneShot(SoundManager.SFX_BUTTON_SELECTED);
 					gameController.setExtraChallenge(false);
 					gameController.setCameFromRecords(false);
 					gameController.PlayLevel(world, level);

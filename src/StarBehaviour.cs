@@ -28,7 +28,7 @@ public class StarBehaviour : MonoBehaviour {
 
 	public void Activate() {
 		mActivated = true;
-		int randomIndex = Random.value <= 0.5 ? 3 : 4;
+		int randomIndex = Random.value <= 0.5 ? SoundManager.SFX_COLLECT_ITEM1 : SoundManager.SFX_COLLECT_ITEM2;
 		mSoundManager.PlaySfxOneShot(randomIndex);
 		animation.CrossFade("starHappy");
 		GetComponentInChildren<Renderer>().material.shader = mTransparentShader;
