@@ -398,10 +398,10 @@ public class GameController : MonoBehaviour {
 			++currentWorld;
 			currentLevel = 0;
 			if(currentWorld==2) {
-				MenuController.GetInstance().LoadScene(String.Format("CutScene2-1"));
+				MenuController.GetInstance().LoadScene("CutScene2-1");
 			}
 		} else {
-			MenuController.GetInstance().LoadScene(String.Format("CutScene3-1"));
+			MenuController.GetInstance().LoadScene("CutScene3-1");
 		}
 	}
 	

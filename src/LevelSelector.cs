@@ -71,7 +71,7 @@ public class LevelSelector : MonoBehaviour {
 		if(world == 1 && level == 1){
 			retValue = true;
 		}else if(world == 2 && level == 1) {
-			previousLevelScore = PlayerPrefs.GetFloat(string.Format("World01-Level10-score"));
+			previousLevelScore = PlayerPrefs.GetFloat("World01-Level10-score");
 			if(previousLevelScore > 0){
 				retValue = previousLevelScore <= Constants.LEVELS_TIME[0,9,2];
 			}

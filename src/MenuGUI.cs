@@ -71,9 +71,9 @@ public class MenuGUI : MonoBehaviour {
         if ( currentSelection >= 0 )
         {
             if ( (currentSelection & 0x01 ) == 0 )
-                GUI.DrawTexture(new Rect(xOffset - (cow1Size/2 * 0.7f), (float) (currentSelection) * buttonHeight + yOffset, cow1Size * 0.7f, cow1Size), leftSelector);
+                GUI.DrawTexture(new Rect(xOffset - (cow1Size/2 * 0.7f), currentSelection * buttonHeight + yOffset, cow1Size * 0.7f, cow1Size), leftSelector);
             else
-                GUI.DrawTexture(new Rect(xOffset + (buttonGroupWidth/2) + cow2Size/2, (float) (currentSelection) * buttonHeight + yOffset, cow2Size, cow2Size * 0.94f), rightSelector);
+                GUI.DrawTexture(new Rect(xOffset + (buttonGroupWidth/2) + cow2Size/2, currentSelection * buttonHeight + yOffset, cow2Size, cow2Size * 0.94f), rightSelector);
         }
     }
 

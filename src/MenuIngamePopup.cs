@@ -33,7 +33,7 @@ public class MenuIngamePopup : MonoBehaviour
 		button.nextScene = string.Empty;
 		button.selectedTexture = buttonNextSelectedTexture;
 		button.normalTexture = buttonNextTexture;
-		pauseFilter = Camera.main.GetComponent<SepiaToneEffect>() as SepiaToneEffect;
+		pauseFilter = Camera.main.GetComponent<SepiaToneEffect>();
 		pauseFilter.enabled = false;
 		gameController = GameController.GetInstance();
 		xAspectRatio = (float)Screen.width / Constants.DEFAULT_IPAD_SCREEN_WIDTH;

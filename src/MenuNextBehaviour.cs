@@ -58,7 +58,7 @@ public class MenuNextBehaviour : MonoBehaviour
 							GameController.GetInstance().setExtraChallenge(true);
 							
 						}
-						else if ( nextScene.StartsWith("World") && nextScene.StartsWith("World"))
+						else if ( nextScene.StartsWith("World"))
 						{
 							string[] data = nextScene.Split('-');
 							if( data.Length == 2 && data[1].StartsWith("Level"))

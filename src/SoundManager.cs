@@ -181,7 +181,7 @@ public class SoundManager : MonoBehaviour
     effects = new AudioSource[sfxClips.Length];
     for(int i = 0; i < effects.Length; i++)
     {
-      AudioSource eff = gameObject.AddComponent<AudioSource>();;
+      AudioSource eff = gameObject.AddComponent<AudioSource>();
       eff.playOnAwake = false;
       effects[i] = eff;
       effects[i].clip = sfxClips[i];

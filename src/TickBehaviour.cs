@@ -58,8 +58,8 @@ public class TickBehaviour : MonoBehaviour {
 			if(this.gameObject.CompareTag("Tick")) {
 				JumpSpotBehaviour jumpSpotBehaviour = other.gameObject.GetComponent<JumpSpotBehaviour>();
 				GameObject targetPlanet = gameController.FindPlanetById(jumpSpotBehaviour.targetId);
-				gameObject.GetComponent<OrbitMovement>().enabled = false;
-				gameObject.GetComponent<TickBehaviour>().FollowTarget(targetPlanet);
+				orbitMovement.enabled = false;
+				FollowTarget(targetPlanet);
 			}
 				
 			return;
