@@ -330,9 +330,9 @@ public static class Scenes
 		Box(sun, 6, 2, 6);
 		Textured(sun, "sun");
 		sun.renderer.material.color = new Color(1, 0.9f, 0.2f);
-		SunBehaviour glow = sun.AddComponent<SunBehaviour>();
-		glow.colorEnd = new Color(1, 0.4f, 0);
-		glow.explosion = explosion.transform;
+		SunBehaviour sunBehaviour = sun.AddComponent<SunBehaviour>();
+		sunBehaviour.colorEnd = new Color(1, 0.4f, 0);
+		sunBehaviour.explosion = explosion.transform;
 
 		GameObject jumpSpot = Make("Jump spot", 8, 0, -8, "jumpSpot");
 		Box(jumpSpot, 1, 1, 1);

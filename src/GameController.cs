@@ -49,7 +49,7 @@ public class GameController : MonoBehaviour {
 		return _winLevel;
 	}
 
-	public bool isCountDownActivy() {
+	public bool isCountDownActive() {
 		return _countDown;
 	}
 
@@ -246,7 +246,7 @@ public class GameController : MonoBehaviour {
 		soundManager.StopAllSfx();
 	}
 	
-	public int calculeMedal() {
+	public int calculateMedal() {
 		int medal = 0;
 		if(_isExtraChallenges) {
 			return medal;
@@ -283,11 +283,11 @@ public class GameController : MonoBehaviour {
 	}
 	
 	public void ProcessSunExplosion() {
-		OrbitMovement component = player.GetComponent<OrbitMovement>();
-		GameObject currentPlanet = component.GetPlanet();
+		OrbitMovement orbitMovement = player.GetComponent<OrbitMovement>();
+		GameObject currentPlanet = orbitMovement.GetPlanet();
 		if(	currentPlanet != null && 
 			currentPlanet.tag.Equals("sun") && 
-			component.enabled && 
+			orbitMovement.enabled && 
 			!MenuIngamePopup.showVictoryScreen
 			) {				
 				lostLevel();

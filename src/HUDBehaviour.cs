@@ -39,7 +39,7 @@ public class HUDBehaviour : MonoBehaviour {
 		
 		style.normal.textColor = backupColor;
 
-		if(mGameController.isCountDownActivy()) {
+		if(mGameController.isCountDownActive()) {
 			contentText = string.Format("{0:D1}", mGameController.getCountDownTimer() + 1);
 			countDownRect.x = Screen.width / 2 - style.CalcSize(new GUIContent(contentText)).x / 2 ;
 			GUI.Label(countDownRect, contentText, style);

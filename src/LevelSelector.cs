@@ -7,7 +7,7 @@ public class LevelSelector : MonoBehaviour {
 	private Rect labelRect;
 	
 	GameController gameController;
-	SoundManager soundController;
+	SoundManager soundManager;
 	
 	private Shader mSelfIllumShader;	
 	public Texture2D textureGold;
@@ -21,7 +21,7 @@ public class LevelSelector : MonoBehaviour {
 		labelRect = new Rect(screenPosition.x + 10, Screen.height - screenPosition.y - 20, 100, 100);
 		
 		gameController = GameController.GetInstance();
-		soundController = SoundManager.GetInstance();
+		soundManager = SoundManager.GetInstance();
 		
 		TextMesh t = GetComponentInChildren<TextMesh>();
 		t.font.material.color = Color.white;

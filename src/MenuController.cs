@@ -60,17 +60,17 @@ public class MenuController : MonoBehaviour {
 	public int getNumberOfMedal(int world, int level){
 		float score = PlayerPrefs.GetFloat(string.Format("World{0:D2}-Level{1:D2}-score", world, level));
 		
-		int retStarts = 0;
+		int medal = 0;
 		if(score <= 0){
-			retStarts = 0;
+			medal = 0;
 		}else if(score < Constants.LEVELS_TIME[world-1, level-1, 0]){
-			retStarts = 3;
+			medal = 3;
 		}else if(score < Constants.LEVELS_TIME[world-1, level-1, 1]){
-			retStarts = 2;
+			medal = 2;
 		}else if(score < Constants.LEVELS_TIME[world-1, level-1, 2]){
-			retStarts = 1;
+			medal = 1;
 		}
-		return retStarts;
+		return medal;
 	}
 
 

@@ -131,19 +131,19 @@ public class MenuIngamePopup : MonoBehaviour
 		textStyle.normal.textColor = oldTextColor;
 		
 		GUI.Label(new Rect(0, 115, Screen.width, 80), "Victory", textBigStyle);
-		int starGrade = gameController.calculeMedal();
+		int starGrade = gameController.calculateMedal();
 		int starWidth = (int)(starTextureGold.width * Mathf.Min(xAspectRatio, 1));
 		int starHeight = (int)(starTextureGold.height * Mathf.Min(yAspectRatio,1));
 		
 		if(!gameController.isExtraChallenge())
 		{
-			Texture2D STAR;
+			Texture2D starTexture;
 			
-			if(starGrade == 3) STAR = starTextureGold;
-			else if(starGrade == 2) STAR = starTextureSilver;
-			else STAR = starTextureBronze;
+			if(starGrade == 3) starTexture = starTextureGold;
+			else if(starGrade == 2) starTexture = starTextureSilver;
+			else starTexture = starTextureBronze;
 			
-			GUI.Label(new Rect(220 * xAspectRatio+ 1 * starWidth ,350 * yAspectRatio, starWidth, starHeight), STAR);
+			GUI.Label(new Rect(220 * xAspectRatio+ 1 * starWidth ,350 * yAspectRatio, starWidth, starHeight), starTexture);
 		}
 	}
 	

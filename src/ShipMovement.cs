@@ -10,12 +10,12 @@ public class ShipMovement : MonoBehaviour {
 
 	private float shipSpeed;
 	private SoundManager soundManager;
-	private OrbitMovement component;
+	private OrbitMovement orbitMovement;
 	private PowerupBehaviour powerupInstance;
 	private GameController mGameController;
 	
 	private void Start() {
-		component = GetComponent<OrbitMovement>();
+		orbitMovement = GetComponent<OrbitMovement>();
 		soundManager = SoundManager.GetInstance();
 		rigidbody.drag = 1;
 		rigidbody.angularDrag = 0.5f;
@@ -94,7 +94,7 @@ public class ShipMovement : MonoBehaviour {
 					addSpeedForce();
 				}
 			}
-			else if(!component.enabled) {
+			else if(!orbitMovement.enabled) {
 				addSpeedForce();
 			}
 			shipAnimation();

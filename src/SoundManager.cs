@@ -134,8 +134,8 @@ public class SoundManager : MonoBehaviour
     if(bgm == null)
       return;
 
-    foreach(AudioSource btm in bgm)
-        btm.Stop();
+    foreach(AudioSource track in bgm)
+        track.Stop();
   }
 
   public void PauseBGM()

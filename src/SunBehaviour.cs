@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class SunBehaviour : MonoBehaviour {
 
-	private const int STATE_0 = 0;
-	private const int STATE_1 = 1;
-	private const int STATE_2 = 2;
+	private const int STATE_IDLE = 0;
+	private const int STATE_GLOWING = 1;
+	private const int STATE_EXPLODED = 2;
 
 	public float phase1Duration = 3.0f;
 	public float phase2Duration = 3.0f;
@@ -19,33 +19,33 @@ public class SunBehaviour : MonoBehaviour {
 	
 	private void Start () {
 		colorStart = renderer.sharedMaterial.color;
-		state = STATE_0;
+		state = STATE_IDLE;
 		gameController = GameController.GetInstance();
 	} 
 
 	private void Update () {
 		switch(state) {
-			case STATE_0:
+			case STATE_IDLE:
 				if(counter>phase1Duration) {
-					state = STATE_1;
+					state = STATE_GLOWING;
 					counter = 0;
 				}
 				break;
-			case STATE_1:
+			case STATE_GLOWING:
 				renderer.material.color = Color.Lerp(colorStart, colorEnd, counter/phase2Duration);
 				
 				if(counter>phase2Duration) {
 					renderer.sharedMaterial.color = Color.red;
-					state = STATE_2;
+					state = STATE_EXPLODED;
 					counter = 0;
 					
 					Instantiate(explosion, transform.position, Quaternion.identity);
 					gameController.ProcessSunExplosion();
 				}
 				break;
-			case STATE_2:
+			case STATE_EXPLODED:
 				if(counter > phase3Duration) {
-					state = STATE_0;
+					state = STATE_IDLE;
 					counter = 0;
 					renderer.sharedMaterial.color = colorStart;
 				}
@@ -55,7 +55,7 @@ public class SunBehaviour : MonoBehaviour {
 	}
 	
 	public void Reset() {
-	   state = STATE_0;
+	   state = STATE_IDLE;
 	   counter = 0;
 	   renderer.sharedMaterial.color = colorStart;
 	}

@@ -39,7 +39,7 @@ public abstract class Game
 	{
 		Controller.PlayLevel(world, level);
 		Do("wait 104\nwait 150");
-		Assert.False(Controller.isCountDownActivy());
+		Assert.False(Controller.isCountDownActive());
 	}
 
 	protected static GameObject Find(string name) { return GameObject.Find(name); }

@@ -120,7 +120,7 @@ public class JobTests : Game
 		Do("click 300 350\nwait 1");
 		Assert.Equal(1, star.color.a);
 		Assert.False(MenuIngamePopup.showTryAgainScreen);
-		Assert.True(Controller.isCountDownActivy());
+		Assert.True(Controller.isCountDownActive());
 		Assert.Equal(3, Controller.GetNumberOfLiveStars());
 		Assert.Equal(new Vector3(0, 0, -8), Find("Player").transform.position);
 	}

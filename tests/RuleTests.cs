@@ -179,7 +179,7 @@ public class HazardRules : Game
 		float time = Controller.GetLevelTime();
 		Do("wait 7600");
 		Assert.True(Drawn("Victory"));
-		Assert.False(Controller.isCountDownActivy());
+		Assert.False(Controller.isCountDownActive());
 		Assert.Equal(time, Controller.GetLevelTime());
 	}
 
