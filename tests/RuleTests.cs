@@ -1,4 +1,4 @@
-// The rules that the jobs rest on: medals, unlocking, time limits, volumes, level order, orbits and hazards.
+// The rules that the features rest on: medals, unlocking, time limits, volumes, level order, orbits and hazards.
 using UnityEngine;
 using Xunit;
 

@@ -1,8 +1,8 @@
-// One short test for each job of shared/jobs.md, through the host's scenes and typed input.
+// One short test for each feature of the game, through the host's scenes and typed input.
 using UnityEngine;
 using Xunit;
 
-public class JobTests : Game
+public class FeatureTests : Game
 {
 	[Fact]
 	public void Start_keeps_the_screen_awake_plays_the_intro_starts_analytics_and_the_menu_music()
