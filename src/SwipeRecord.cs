@@ -36,7 +36,7 @@ public class SwipeRecord : MonoBehaviour {
 	void scrollRecords()
 	{
 		GameObject[] rowsLevels = GameObject.FindGameObjectsWithTag("LevelDataRow");
-		bool controlAll = true;
+		bool allRowsInPlace = true;
 		foreach (GameObject rowLevel in rowsLevels)
 		{
 			int numLevel;
@@ -47,7 +47,7 @@ public class SwipeRecord : MonoBehaviour {
 				if( (rowLevel.transform.position.x < offScreenRight && numLevel <= 5) || ( rowLevel.transform.position.x < onScreen && numLevel > 5) )
 				{
 					rowLevel.transform.Translate(Vector3.right * Time.deltaTime * 5000.0f, Camera.main.transform);
-					controlAll = false;
+					allRowsInPlace = false;
 				}
 			}
 			else
@@ -55,12 +55,12 @@ public class SwipeRecord : MonoBehaviour {
 				if( (rowLevel.transform.position.x >= offScreenLeft && numLevel > 5) || (rowLevel.transform.position.x >= onScreen && numLevel <= 5) )
 				{
 					rowLevel.transform.Translate(-Vector3.right * Time.deltaTime * 5000.0f, Camera.main.transform);
-					controlAll = false;
+					allRowsInPlace = false;
 				}
 			}
 		}
 		
-		if(controlAll)
+		if(allRowsInPlace)
 		{
 			isFirstLevels = !isFirstLevels;
 			isScrolling = false;
